@@ -85,6 +85,7 @@ public class BlockGun : MonoBehaviour {
 			}
 		} else if (_rightStickDirection.x < 0.01 && _rightStickDirection.y < 0.01) {
 			_circleRenderer.enabled = false;
+			_circleSpriteTransform.GetComponent<SpriteRenderer>().enabled = false;
 		}
 		// The trigger must pass 0.75, and after a swap minDigTime (0.5 s) must elapse before the
 		// next.

@@ -22,7 +22,9 @@ public class FollowChild : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// If no child is named "Player", this throws every frame.
+		Vector3 playerPosition = _playerTransform.position;
 		_tempPlayerPosition = new Vector3 (_playerTransform.position.x, _playerTransform.position.y, 0);
 		gameObject.transform.position = _tempPlayerPosition;
+		_playerTransform.position = playerPosition;
 	}
 }

@@ -37,9 +37,7 @@ public class Jump : MonoBehaviour
 		jumpTime -= Time.deltaTime;
 		if (jumpTime < 0)
 			jumpTime = 0;
-		// Jumping needs only the button and the cooldown, not grounded, so mid-air jumps follow
-		// once minJumpDelay elapses.
-		if (XCI.GetButtonDown (XboxButton.A, _playerNumber) && jumpTime == 0)
+		if (XCI.GetButtonDown (XboxButton.A, _playerNumber) && jumpTime == 0 && grounded)
 		{
 			// Jump
 			jumped = true;

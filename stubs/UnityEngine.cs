@@ -138,17 +138,12 @@ namespace UnityEngine {
 		private N.Matrix4x4 _world => N.Matrix4x4.CreateScale (localScale) * N.Matrix4x4.CreateFromQuaternion (localRotation)
 			* N.Matrix4x4.CreateTranslation (localPosition) * (_parent == null ? N.Matrix4x4.Identity : _parent._world);
 
-		// Physics owns a body's place: a child with a Rigidbody2D stays where it stands in the world.
+		// Moving an object moves its children with it.
 		public Vector3 position {
 			get => _world.Translation;
 			set {
-				var bodies = _children.FindAll (child => child.GetComponent<Rigidbody2D> () != null);
-				var places = bodies.ConvertAll (body => body.position);
 				N.Matrix4x4.Invert (_parent == null ? N.Matrix4x4.Identity : _parent._world, out var toLocal);
 				localPosition = N.Vector3.Transform (value, toLocal);
-				for (int i = 0; i < bodies.Count; i++) {
-					bodies[i].position = places[i];
-				}
 			}
 		}
 

@@ -38,7 +38,7 @@ public class JobTests {
 		Assert.True (Program.purpleReticule.GetComponent<SpriteRenderer> ().enabled && circle.enabled);
 		Assert.Equal (225, Angle (Program.purpleReticule), 0);
 		Play ("");
-		Assert.False (circle.enabled);
+		Assert.False (circle.enabled || Program.purpleReticule.GetComponent<SpriteRenderer> ().enabled);
 	}
 
 	[Fact]
@@ -89,14 +89,19 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void JumpWaitsMinJumpDelayPushesPlayerTwoDownAndLandsNotOnTheOthersGround () {
+	public void JumpWaitsMinJumpDelayAndGroundPushesPlayerTwoDownAndLandsNotOnTheOthersGround () {
 		Play ("A1", 2);
 		Assert.Single (Player (Program.purpleGroup).GetComponent<Animator> ().triggers);
 		Play ("G");
 		Play ("A2");
+		Animator anim = Player (Program.greenGroup).GetComponent<Animator> ();
+		Assert.Empty (anim.triggers);
+		Program.tiles[0].SwapBlockType ();
+		Play ("A2");
 		Assert.Equal (-500, Player (Program.greenGroup).GetComponent<Rigidbody2D> ().force.y);
+		Program.tiles[0].SwapBlockType ();
 		Play ("", 40);
-		Assert.Equal (new[] { "Jump" }, Player (Program.greenGroup).GetComponent<Animator> ().triggers);
+		Assert.Equal (new[] { "Jump" }, anim.triggers);
 	}
 
 	[Fact]
