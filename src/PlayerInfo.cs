@@ -4,7 +4,7 @@ public class PlayerInfo : MonoBehaviour {
 
 	public int playerFacing;
 	public int playerNumber=1;
-	private int playerTwoXScale = -1;
+	private int _playerTwoYScale = -1;
 	
 	// Use this for initialization
 	void Start () {
@@ -12,7 +12,7 @@ public class PlayerInfo : MonoBehaviour {
 		if (playerNumber == 2) {
 			gameObject.GetComponent<Rigidbody2D>().gravityScale = -1;
 			Vector3 newScale = gameObject.transform.localScale;
-			newScale.y = playerTwoXScale;
+			newScale.y = _playerTwoYScale;
 			gameObject.GetComponent<Transform>().localScale = newScale;
 				}
 	}
