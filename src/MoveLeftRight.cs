@@ -50,12 +50,12 @@ public class MoveLeftRight : MonoBehaviour {
 
 		// The position is written directly rather than through the rigidbody, and y is kept.
 		if(Mathf.Abs(XCI.GetAxis (XboxAxis.LeftStickX, _playerNumber))>0){
-			_newPosition = (Vector2)transform.position;
+			_newPosition = transform.position;
 			_axisX = XCI.GetAxis (XboxAxis.LeftStickX, _playerNumber);
 			// At speed 1 and full stick, 60 fps moves about 0.0167 units per frame.
 			float xMove = _newPosition.x + _axisX*speed*Time.deltaTime;
 			_newPosition = new Vector2(xMove,transform.position.y);
-			transform.position = (Vector3) _newPosition;
+			transform.position = _newPosition;
 		}
 		
 	}
