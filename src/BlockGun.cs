@@ -79,8 +79,7 @@ public class BlockGun : MonoBehaviour {
 			if (gameObject.GetComponent<PlayerInfo>().playerFacing == -1) {
 				Quaternion rotation = _circleSpriteTransform.localRotation;
 				Vector3 rotationEulerAngles = rotation.eulerAngles;
-				Quaternion currentRotation = _circleSpriteTransform.localRotation;
-				rotationEulerAngles.Set (-currentRotation.x, _circleSpriteTransform.localRotation.y, _circleSpriteTransform.localRotation.z);
+				rotationEulerAngles.Set (-rotation.x, _circleSpriteTransform.localRotation.y, _circleSpriteTransform.localRotation.z);
 				_circleSpriteTransform.localRotation = rotation;
 			}
 		} else if (_rightStickDirection.x < 0.01 && _rightStickDirection.y < 0.01) {
@@ -93,7 +92,6 @@ public class BlockGun : MonoBehaviour {
 			// A 2D raycast reports the collider at the pointer's own position, so the pointer must
 			// sit over a tile.
 			RaycastHit2D hit = Physics2D.Raycast (_reticulePointer.position, Vector3.forward);
-			Ray ray = new Ray (_reticulePointer.localPosition, Vector3.forward);
 			Debug.DrawRay (_reticulePointer.position, Vector3.forward * rayRange);
 			if (hit && hit.collider.tag=="ground") {
 				_collidedMorphTile = hit.transform.GetComponent<MorphTile> ();

@@ -53,10 +53,6 @@ namespace UnityEngine {
 		public static float deltaTime;
 	}
 
-	public struct Ray {
-		public Ray (Vector3 origin, Vector3 direction) { }
-	}
-
 	public static class Debug {
 		public static void DrawRay (Vector3 start, Vector3 dir) { }
 	}
